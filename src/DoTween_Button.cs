@@ -1,0 +1,50 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Hover feedback: swaps to the select sprite and scales to 1.2, then restores the sprite and scale
+/// captured in Start.
+/// </summary>
+public class DoTween_Button : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
+{
+     Button button;
+     Image image;
+    private Vector3 originalScel;
+    private Sprite originalSprite;
+    [SerializeField]Sprite selectSprite;
+     
+    
+   
+
+
+    void Start()
+    {
+        button = GetComponent<Button>();
+        image = GetComponent<Image>();
+        originalScel = transform.localScale;
+        originalSprite = image.sprite;
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        // Non-interactable buttons ignore hover in both directions.
+        if (!button.interactable)
+            return;
+
+        if(selectSprite)
+            image.sprite = selectSprite;
+         transform.DOScale(1.2f, 0.1f);
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        if (!button.interactable)
+            return;
+
+        image.sprite = originalSprite;
+        // Returns to the scale captured in Start rather than 1.
+        transform.DOScale(originalScel, 0.1f);
+    }
+}
