@@ -108,7 +108,7 @@ public class CharacterSelectReady : NetworkBehaviour
         // Unknown ids read as not ready instead of throwing.
         return playerReadyDictionary.ContainsKey(clientId) && playerReadyDictionary[clientId];
     }
-    private void CheckPlayerReady()
+    public void CheckPlayerReady()
     {
         bool allClientsReady = true;
         // Same rule as the RPC, but read from the synced player list; an empty list counts as all

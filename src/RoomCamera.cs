@@ -9,6 +9,7 @@ public class RoomCamera : NetworkBehaviour
         instance = this;
     }
     private void Start() {
+        SetCameraTransfrom();
     }
     public void SetCameraTransfrom()
     {

@@ -1,6 +1,5 @@
 using TMPro;
 using Unity.Netcode;
-using Unity.Services.Relay.Http;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -43,6 +42,8 @@ public class StartUI : NetworkBehaviour
             SetNickName(input_PlayerName.text);
             Debug.Log("Start Host");
             NetworkManager.Singleton.StartHost();
+            GameLobby.Instance.CreateRoom(input_PlayerName.text);
+            Loader.LoadNetwork(Loader.Scene.Room);
             Hide(gameObject);
         });
 
@@ -80,5 +81,6 @@ public class StartUI : NetworkBehaviour
 
     private void SetNickName(string inputNickName)
     {
+        GameMultyPlayer.Instance.SetPlayerName(inputNickName);
     }
 }
