@@ -191,7 +191,7 @@ namespace Unity.Netcode
         public ServerRpcReceiveParams Receive;
     }
 
-    public enum SendTo { Server, Owner, ClientsAndHost, Everyone }
+    public enum SendTo { ClientsAndHost }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class ServerRpcAttribute : Attribute

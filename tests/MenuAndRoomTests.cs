@@ -68,6 +68,7 @@ public class MenuAndRoomTests
         Host("join Bob", "remote 1 ready");
         Assert.Equal("Alice", Find("T_PlayerName0").GetComponent<TMP_Text>().text);
         Assert.Equal("Bob", Find("T_PlayerName1").GetComponent<TMP_Text>().text);
+        Assert.Equal("NinjaAvatar", Find("Model0").GetComponent<Animator>().avatar.name);
         Assert.Null(Find("T_Ready0"));
         Assert.NotNull(Find("T_Ready1"));
         Assert.Null(Find("Model2"));
