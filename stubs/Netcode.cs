@@ -19,7 +19,6 @@ namespace Unity.Netcode
         private ulong nextClientId = 1;
 
         public bool IsServer { get; private set; }
-        public bool IsHost { get; private set; }
         public bool IsClient { get; private set; }
         public ulong LocalClientId { get; private set; }
         public IReadOnlyList<ulong> ConnectedClientsIds => connected;
@@ -43,7 +42,7 @@ namespace Unity.Netcode
 
         public bool StartHost()
         {
-            IsServer = IsHost = IsClient = true;
+            IsServer = IsClient = true;
             LocalClientId = ServerClientId;
             connected.Add(ServerClientId);
             NetworkObject.SpawnSceneObjects();
@@ -77,7 +76,7 @@ namespace Unity.Netcode
 
         public void Shutdown()
         {
-            IsServer = IsHost = IsClient = false;
+            IsServer = IsClient = false;
             connected.Clear();
         }
     }
@@ -147,7 +146,7 @@ namespace Unity.Netcode
         public virtual void OnNetworkSpawn() { }
     }
 
-    public enum NetworkVariableReadPermission { Everyone, Owner }
+    public enum NetworkVariableReadPermission { Everyone }
     public enum NetworkVariableWritePermission { Server, Owner }
 
     /// <summary>Keeps its value; the permissions are taken, not enforced.</summary>
