@@ -29,7 +29,7 @@ public class DoTween_Button : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        // Non-interactable buttons ignore hover in both directions.
+        // Non-interactable buttons ignore hover; leaving one still restores its sprite.
         if (!button.interactable)
             return;
 
@@ -40,10 +40,10 @@ public class DoTween_Button : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        image.sprite = originalSprite;
         if (!button.interactable)
             return;
 
-        image.sprite = originalSprite;
         // Returns to the scale captured in Start rather than 1.
         transform.DOScale(originalScel, 0.1f);
     }
