@@ -60,6 +60,16 @@ public class GameManager : NetworkBehaviour
 
     
 
+    public override void OnDestroy()
+    {
+        // The network manager outlives this scene: a later Game scene must not run this handler too.
+        if (NetworkManager.Singleton != null)
+        {
+            NetworkManager.Singleton.SceneManager.OnLoadEventCompleted -= Network_OnLoadEventCompleted;
+        }
+        base.OnDestroy();
+    }
+
     private void Network_OnLoadEventCompleted(string sceneName, UnityEngine.SceneManagement.LoadSceneMode loadSceneMode, System.Collections.Generic.List<ulong> clientsCompleted, System.Collections.Generic.List<ulong> clientsTimedOut) {
         foreach(ulong id in NetworkManager.Singleton.ConnectedClientsIds) {
             Transform player = Instantiate(playerPrefab);

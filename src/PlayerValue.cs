@@ -96,10 +96,13 @@ public class PlayerValue : NetworkBehaviour
     }
     public override void OnNetworkSpawn()
     {
-        playerTeam.Value = GameMultyPlayer.Instance.GetPlayerDataFromClientId(OwnerClientId).playerTeam;
+        if (IsServer)
+        {
+            playerTeam.Value = GameMultyPlayer.Instance.GetPlayerDataFromClientId(OwnerClientId).playerTeam;
+        }
         if (IsOwner)
         {
-            playerUI.SetNameUI(name);
+            playerUI.SetNameUI(GameMultyPlayer.Instance.GetPlayerDataFromClientId(OwnerClientId).playerName);
         }
     }
 

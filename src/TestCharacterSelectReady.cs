@@ -14,7 +14,8 @@ public class TestCharacterSelectReady : NetworkBehaviour
     private void Start()
     {
         // The player count is sampled once at start; UpdatePlayerNum must be called when clients
-        // join or leave.
+        // join or leave. Only the server counts and spawns.
+        if (!NetworkManager.Singleton.IsServer) return;
         playerNum.Value = NetworkManager.Singleton.ConnectedClientsIds.Count;
         GetComponent<NetworkObject>().Spawn();
     }
@@ -22,7 +23,7 @@ public class TestCharacterSelectReady : NetworkBehaviour
     {
         Debug.Log(readyPlayer.Value);
     }
-    [ServerRpc]
+    [ServerRpc(RequireOwnership = false)]
     public void SetPlayerReadyServerRpc()
     {
         // Only the server can write a NetworkVariable, so the count rises here and is then
@@ -30,7 +31,7 @@ public class TestCharacterSelectReady : NetworkBehaviour
         readyPlayer.Value++;
         CheckPlayerReady();
     }
-    [Rpc(SendTo.ClientsAndHost)]
+    [Rpc(SendTo.Server)]
     public void SetPlayerNotReadyRpc()
     {
         readyPlayer.Value--;

@@ -144,6 +144,7 @@ namespace Unity.Netcode
         public bool IsOwner => networkObject && networkObject.IsSpawned && NetworkManager.Singleton
                                && networkObject.OwnerClientId == NetworkManager.Singleton.LocalClientId;
         public virtual void OnNetworkSpawn() { }
+        public virtual void OnDestroy() { }
     }
 
     public enum NetworkVariableReadPermission { Everyone }
@@ -190,7 +191,7 @@ namespace Unity.Netcode
         public ServerRpcReceiveParams Receive;
     }
 
-    public enum SendTo { ClientsAndHost }
+    public enum SendTo { Server }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class ServerRpcAttribute : Attribute

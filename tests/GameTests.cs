@@ -25,6 +25,11 @@ public class GameTests
         Assert.Equal("(-15, 0, 0)", Me.position.ToString());
         Assert.True(Me.GetComponentInChildren<Camera>().enabled);
         Assert.False(Find("Main Camera").GetComponent<Camera>().enabled);
+        Assert.Equal("Alice", Me.GetComponentsInChildren<TMP_Text>().Single(t => t.name == "T_Name").text);
+        // A later network load of the Game scene spawns one player per client again, not one more.
+        Loader.LoadNetwork(Loader.Scene.Game);
+        Run("wait 0.02");
+        Assert.Equal(2, Object.FindObjectsOfType<PlayerValue>().Count(p => p.GetComponent<NetworkObject>()));
     }
 
     [Fact]

@@ -110,6 +110,11 @@ public class MenuAndRoomTests
         counter.GetComponent<TestCharacterSelectReady>().SetPlayerReadyServerRpc();
         Run("wait 0.02");
         Assert.Equal("Game", Scene);
+        // On a client peer the counter is the server's to spawn.
+        Start("click B_Start", "type NameInput Bob", "click B_Client");
+        counter = new GameObject("Counter", typeof(NetworkObject), typeof(TestCharacterSelectReady));
+        Run("wait 0.02");
+        Assert.False(counter.GetComponent<NetworkObject>().IsSpawned);
     }
 
     [Fact]
