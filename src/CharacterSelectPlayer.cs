@@ -47,7 +47,7 @@ public class CharacterSelectPlayer : MonoBehaviour
     {
         if (GameMultyPlayer.Instance.IsPlayerIndexConnected(characterIndex))
         {
-            PlayerData playerData = GameMultyPlayer.Instance.GetPlayerDataFromPlayerIndex((characterIndex));
+            PlayerData playerData = GameMultyPlayer.Instance.GetPlayerDataFromPlayerIndex(characterIndex);
             readyUi.SetActive(playerData.isReady);
             
             T_PlayerName.text = playerData.playerName.ToString();

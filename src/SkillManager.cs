@@ -56,7 +56,6 @@ public class SkillManager : NetworkBehaviour
         renderers.Clear();
         // The renderers are stored so RestoreNinja fades back the same ones.
         renderers.AddRange(body.GetComponentsInChildren<SkinnedMeshRenderer>());
-        List<Material> materials = new List<Material>();
         foreach (var meshRenderer in renderers)
         {
             // Reading materials makes per-renderer copies, so the fade affects only this player.
