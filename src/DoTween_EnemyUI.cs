@@ -12,7 +12,7 @@ public class DoTween_EnemyUI : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        transform.localScale = new Vector3(0f, 0f, 0f);
+        transform.localScale = Vector3.zero;
 
         transform.DOScale(1, 0.3f).SetEase(Ease.OutElastic);
     }

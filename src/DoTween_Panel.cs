@@ -15,7 +15,7 @@ public class DoTween_Panel : MonoBehaviour
         gameObject.SetActive(true);
         endPos = transform.localPosition;
         transform.localPosition = startTransform.localPosition;
-        transform.localScale = new Vector3(0f,0f,0f);
+        transform.localScale = Vector3.zero;
     }
 
     public void PanelDoTweenOut()

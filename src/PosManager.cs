@@ -32,8 +32,8 @@ public class PosManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // A winTeam equal to zero moves TeamA to the win position; any other value moves TeamB.
-        if(GameMultyPlayer.Instance.winTeam == 0)
+        // A winTeam of TeamA moves TeamA to the win position; any other value moves TeamB.
+        if(GameMultyPlayer.Instance.winTeam == Team.TeamA)
         {
             TeamA.position = winTransform.position;
         }
