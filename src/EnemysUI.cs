@@ -12,13 +12,13 @@ public class EnemysUI : MonoBehaviour
     private void Awake() {
         // Subscribed in Awake and removed in OnDestroy, so GameMultyPlayer must exist before this
         // object wakes.
-        GameMultyPlayer.Instance.OnPlayerDataNetworkListChanged += EnemysUI_OnPlayerDataNetworkListChanged;
+        GameMultyPlayer.Instance.OnPlayerDataNetworkListChanged += GameMultyPlayer_OnPlayerDataNetworkListChanged;
     }
     private void Start() {
         // Runs once by hand so the slots are correct before any list change fires.
-        EnemysUI_OnPlayerDataNetworkListChanged();
+        GameMultyPlayer_OnPlayerDataNetworkListChanged();
     }
-    private void EnemysUI_OnPlayerDataNetworkListChanged(object sender = null,System.EventArgs e = null)
+    private void GameMultyPlayer_OnPlayerDataNetworkListChanged(object sender = null,System.EventArgs e = null)
     {
         myTeam = GameMultyPlayer.Instance.localPlayerdata.playerTeam;
         enemyNum = GameMultyPlayer.Instance.GetEnemyNum();
@@ -29,7 +29,7 @@ public class EnemysUI : MonoBehaviour
             B_enemys[i].SetActive(true);
         }
     }
-    public void SetEnemysUI(int enemy)
+    public void SetEnemysUI(int enemyCount)
     {
         foreach (GameObject Image in B_enemys)
         {
@@ -39,11 +39,11 @@ public class EnemysUI : MonoBehaviour
         if (!bg) return; 
         Vector2 size = bg.sizeDelta;
         // Each slot is 178 units wide, e.g. 3 enemies give a width of 534.
-        size.x = 178 * enemy;
+        size.x = 178 * enemyCount;
         bg.sizeDelta = size;
     }
     private void OnDestroy()
     {
-        GameMultyPlayer.Instance.OnPlayerDataNetworkListChanged -= EnemysUI_OnPlayerDataNetworkListChanged;
+        GameMultyPlayer.Instance.OnPlayerDataNetworkListChanged -= GameMultyPlayer_OnPlayerDataNetworkListChanged;
     }
 }
